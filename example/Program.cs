@@ -18,6 +18,7 @@ foreach (string[] setting in args.Where(arg => arg.Contains('=')).Select(arg => 
 foreach (UIelement item in items) {
     Console.Write(item is OpCheckBox box ? $"  [{(box.cfgEntry.Value ? "x" : " ")}] {box.cfgEntry.key}" : $"\n{((OpLabel)item).text}");
 }
+Console.WriteLine();
 
 Room[] rooms = { new Room(60, 30), new Room(60, 30) };
 var camera = new RoomCamera(rooms[0]);
@@ -35,7 +36,7 @@ for (int r = 0; r < rooms.Length; r++) {
         rooms[r].Update();
         camera.DrawUpdate(0.5f);
     }
-    Console.WriteLine($"\n\nRoom {r + 1} after 40 frames, the camera shows:");
+    Console.WriteLine($"\nRoom {r + 1} after 40 frames, the camera shows:");
     foreach (Creature creature in mice.Append<Creature>(player).Where(creature => creature.room == rooms[r])) {
         var near = camera.ReturnFContainer("Midground").children.Where(s => Math.Abs(s.x - creature.mainBodyChunk.pos.x) < 100).ToList();
         HSLColor? hue = (creature as LanternMouse)?.iVars.color;
