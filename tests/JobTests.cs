@@ -83,11 +83,13 @@ namespace ShinyLanternMice.Tests {
             FSprite label = Assert.Single(Sprites("sprites/RareText"));
             Assert.Equal((120f, 70f, mouse.iVars.color.rgb), (label.x, label.y, label.color));
 
-            camera.room.RemoveObject(mouse);
+            Room first = camera.room;
+            first.RemoveObject(mouse);
             camera.MoveCamera(new Room(20, 20));
             camera.room.AddObject(mouse);
             Run(2);
             Assert.Equal(1, Count<MouseText>());
+            Assert.Empty(first.updateList.OfType<MouseText>());
             Assert.Single(Sprites("sprites/RareText"));
         }
 

@@ -86,7 +86,7 @@ namespace ShinyLanternMice {
                 // the mouse's current room.
                 if (mouseText.room != self.mouse.room) {
                     // MouseText is in the wrong room
-                    self.mouse.room.RemoveObject(mouseText);
+                    mouseText.room.RemoveObject(mouseText);
                     self.mouse.room.AddObject(mouseText);
                 }
             }
