@@ -62,7 +62,7 @@ public class CosmeticSprite : UpdatableAndDeletable {
         if (slatedForDeletetion || room != rCam.room) rCam.RemoveSprites(this);
     }
 
-    public virtual void AddToContainer(RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, FContainer newContatiner) {
+    public virtual void AddToContainer(RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, FContainer newContainer) {
     }
 }
 

@@ -66,13 +66,13 @@ namespace ShinyLanternMice {
         }
 
         // Adding to Containers
-        public override void AddToContainer(RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, FContainer newContatiner) {
-            if (newContatiner == null) {
-                newContatiner = rCam.ReturnFContainer("Midground");
+        public override void AddToContainer(RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, FContainer newContainer) {
+            if (newContainer == null) {
+                newContainer = rCam.ReturnFContainer("Midground");
             }
             foreach (FSprite fsprite in sLeaser.sprites) {
                 fsprite.RemoveFromContainer();
-                newContatiner.AddChild(fsprite);
+                newContainer.AddChild(fsprite);
             }
         }
     }
